@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class BridgeEndBlock : MonoBehaviour
+{
+
+    public Sprite[] sprBlock;
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+    public void SetSprBlock(int isConnect)
+    {
+        GetComponent<SpriteRenderer>().sprite = sprBlock[isConnect];
+    }
+}

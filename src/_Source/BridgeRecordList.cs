@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+
+[System.Serializable]
+public class BridgeRecordList
+{
+    public List<BridgeRecord> recordResult;
+}
