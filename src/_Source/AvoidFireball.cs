@@ -121,7 +121,7 @@ public class AvoidFireball : MonoBehaviour
         string json = JsonUtility.ToJson(recordList);
         Debug.Log(json);
         NetworkHttp.Instance.SetPostJsonData(json);
-        NetworkHttp.Instance.PostGameResult((int)GameData.MINIGAME.AVOID_FIREBALL);
+        NetworkHttp.Instance.PostGameResult((int)Loading_SendData.MinigameType.AvoidFireball);
     }
 
     void QuestionBoxFadeIn()

@@ -153,7 +153,7 @@ public class StopEngine : MonoBehaviour
         Debug.Log(jsonData);
 
         NetworkHttp.Instance.SetPostJsonData(jsonData);
-        NetworkHttp.Instance.PostGameResult((int)EnumGameType.STOP_ENGINE);
+        NetworkHttp.Instance.PostGameResult((int)Loading_SendData.MinigameType.StopEngine);
     }
 
     // Update is called once per frame

@@ -1,0 +1,5 @@
+// GameData.GetPackage() 의 값
+public enum EnumPackageSet
+{
+    PACK_2 = 2
+}
