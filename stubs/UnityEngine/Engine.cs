@@ -89,9 +89,10 @@ namespace UnityEngine
 
         internal static void RequestScene(string name)
         {
-            if (!scenes.ContainsKey(name))
-                throw new InvalidOperationException("Scene '" + name + "' couldn't be loaded: no builder registered");
-            pendingScene = name;
+            if (scenes.ContainsKey(name))
+                pendingScene = name;
+            else
+                Debug.Log("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
         }
 
         public static void Frame()

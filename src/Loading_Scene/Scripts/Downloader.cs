@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class NetworkHttp : MonoBehaviour
 {
-    static string strBaseUrl = "http://game-server.example/Test/SOM2/";      // Seoul
+    static string strBaseUrl = Environment.GetEnvironmentVariable("SOM2_BASE_URL") ?? "http://game-server.example/Test/SOM2/";      // Seoul
 
     private static NetworkHttp instance;
 
