@@ -15,6 +15,7 @@ public static partial class Scenes
         Engine.RegisterScene("BridgePage", BridgePage);
         Engine.RegisterScene("RestTime", RestTime);
         Engine.RegisterScene("EndPage", EndPage);
+        Engine.RegisterScene("WhoAmI", WhoAmI);
     }
 
     static void SOMII()

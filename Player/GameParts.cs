@@ -1,0 +1,85 @@
+// The parts that every game scene shares: title timer, tutorial object, common popup, the
+// start, tutorial-end, ready and time-over tweens, and the loading popup.
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+    // Sees the TutorialTimer's PopupCloseEnableButton(false), so that the popup's close knows the
+    // idle popup from the game's own time-over popup.
+    class IdlePopupWatch : MonoBehaviour
+    {
+        public bool isOpen;
+
+        void PopupCloseEnableButton(bool isEnable)
+        {
+            isOpen = !isEnable;
+        }
+    }
+
+    // The title timer with its watch hand.
+    static GameObject TitleTimer()
+    {
+        TitleTimeBar timer = Picture("TitleTimer", "TitleTimer_Bar", 0, 4.5f).AddComponent<TitleTimeBar>();
+        timer.watchHand = Picture("TitleTimer_WatchHand", "TitleTimer_WatchHand", -4.5f, 4.5f);
+        return timer.gameObject;
+    }
+
+    // The tutorial object, with its idle timer and the timer that starts it.
+    static GameObject Tutorial()
+    {
+        GameObject tutorial = Obj("Tutorial");
+        tutorial.AddComponent<TutorialTimer>();
+        tutorial.AddComponent<TutorialStart>();
+        tutorial.AddComponent<IdlePopupWatch>();
+        return tutorial;
+    }
+
+    static GameObject FingerPrefab()
+    {
+        GameObject finger = Engine.MakePrefab("Finger");
+        finger.AddComponent<SpriteRenderer>().sprite = Spr("Finger_idle");
+        return finger;
+    }
+
+    // The tutorial card shows for TutorialStart's time, then tutorialStart; Tutorial_End_FadeIn
+    // leads to tutorialEnd, ReadyIn to readyIn, TimeOver to timeOver. The common popup's close calls
+    // the tutorial's PopupCloseEnableButton(true) and restarts the idle timer after the idle popup,
+    // popupClose after the game's own.
+    static void GameFlow(GameObject tutorial, Loading_SendData.MinigameType type, TweenCallback tutorialStart,
+        TweenCallback tutorialEnd, TweenCallback readyIn, TweenCallback timeOver, UnityAction popupClose = null)
+    {
+        Tween("Tutorial_Start_FadeOut", Picture("Tutorial_Start", "Tutorial_Start"), tutorialStart);
+        OnStart(tutorial.GetComponent<TutorialStart>().StartTimer);
+        Tween("Tutorial_Blackboard_FadeOut", Picture("Tutorial_Blackboard", "Tutorial_Blackboard"));
+        Tween("Tutorial_End_FadeIn", Picture("Tutorial_End", "Tutorial_End"), tutorialEnd);
+        Tween("ReadyIn", Picture("Ready", "Ready"), readyIn);
+        Tween("TimeOver", Picture("TimeOver", "TimeOver"), timeOver, 1.5f);
+
+        Picture("CommonPopup", "CommonPopup");
+        GameObject close = null;
+        close = UIButton("Button_PopupClose", () =>
+        {
+            close.GetComponent<CanvasGroup>().alpha = 0;
+            close.GetComponent<CanvasGroup>().interactable = false;
+            if (tutorial.GetComponent<IdlePopupWatch>().isOpen)
+            {
+                tutorial.SendMessage("PopupCloseEnableButton", true);
+                tutorial.GetComponent<TutorialTimer>().StartTimer();
+            }
+            else if (popupClose != null)
+            {
+                popupClose();
+            }
+        });
+        Tween("CommonPopup_FadeIn", close);
+
+        Loading_SendData loading = Add<Loading_SendData>("LoadingWindow");
+        loading.typeMinigame = type;
+        Add<Text>("PopupText").text = "결과를 보내는 중...";
+        Tween("LoadingPopup_FadeIn", loading.gameObject, loading.StartSendData);
+        Tween("LoadingPopup_FadeOut", Obj("LoadingPopup"), loading.LoadBridgePage);
+    }
+}
