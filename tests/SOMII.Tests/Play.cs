@@ -28,6 +28,27 @@ public class Play : IDisposable
             Player.Execute(line);
     }
 
+    // Opens a game scene for a player of that school year, as if the cartoons had led there.
+    public void Open(string scene, int schoolYear, bool isAdmin = false, bool isTest = true)
+    {
+        GameData.Instance.data.SchYear = schoolYear;
+        GameData.Instance.isAdmin = isAdmin;
+        GameData.Instance.isTest = isTest;
+        GameData.Instance.isNetwork = false;
+        GameData.Instance.currentMinigame = (int)System.Enum.Parse<Loading_SendData.MinigameType>(scene);
+        Player.Open(scene);
+    }
+
+    // The last record list the game printed.
+    public string Records
+    {
+        get
+        {
+            string[] lines = Output.Replace("\r", "").Split('\n');
+            return System.Array.FindLast(lines, l => l.StartsWith("{\"recordResult\""));
+        }
+    }
+
     public string Show(string name)
     {
         return Player.Show(name);
