@@ -6,12 +6,18 @@ using UnityEngine.UI;
 
 public static class Player
 {
+    static int loads;
+
     // Starts the world afresh at the boot scene SOMII, which opens Title.
     public static void Boot()
     {
         Engine.Reset();
         Scenes.Register();
-        Engine.SceneLoaded += name => Console.WriteLine("scene " + name);
+        Engine.SceneLoaded += name =>
+        {
+            loads++;
+            Console.WriteLine("scene " + name);
+        };
         Engine.LoadScene("SOMII");
         Engine.Frame();
         Engine.Frame();
@@ -64,7 +70,16 @@ public static class Player
                 Console.WriteLine("unknown command: " + line.Trim());
                 return;
         }
+        Step();
+    }
+
+    // One frame; a scene that it loads gets its first frame too (Awake, Start) before more input.
+    static void Step()
+    {
+        int before = loads;
         Engine.Frame();
+        if (loads != before)
+            Engine.Frame();
     }
 
     static float Number(string s)

@@ -46,7 +46,9 @@ public static partial class Scenes
         GameObject go = Obj(name);
         go.AddComponent<CanvasGroup>();
         go.AddComponent<Text>().text = label;
-        go.AddComponent<Button>().onClick.AddListener(onClick);
+        Button button = go.AddComponent<Button>();
+        if (onClick != null)
+            button.onClick.AddListener(onClick);
         return go;
     }
 

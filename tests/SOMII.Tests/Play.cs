@@ -29,13 +29,13 @@ public class Play : IDisposable
     }
 
     // Opens a game scene for a player of that school year, as if the cartoons had led there.
-    public void Open(string scene, int schoolYear, bool isAdmin = false, bool isTest = true)
+    public void Open(string scene, int schoolYear, int currentMinigame, bool isAdmin = false, bool isTest = true)
     {
         GameData.Instance.data.SchYear = schoolYear;
         GameData.Instance.isAdmin = isAdmin;
         GameData.Instance.isTest = isTest;
         GameData.Instance.isNetwork = false;
-        GameData.Instance.currentMinigame = (int)System.Enum.Parse<Loading_SendData.MinigameType>(scene);
+        GameData.Instance.currentMinigame = currentMinigame;
         Player.Open(scene);
     }
 

@@ -45,7 +45,7 @@ public class WhoAmITests
     {
         using (Play play = new Play())
         {
-            play.Open("WhoAmI", 1);
+            play.Open("WhoAmI", 1, 1);
             play.Run("wait 37");
             Assert.Contains("interactable True", play.Show("Button_PopupClose"));
             Assert.Contains("interactable False", play.Show("Button_T1_1"));
@@ -59,7 +59,7 @@ public class WhoAmITests
     {
         using (Play play = new Play())
         {
-            play.Open("WhoAmI", 1);
+            play.Open("WhoAmI", 1, 1);
             play.Run("key a", "wait 1");
             Assert.Equal(1, GameData.Instance.currentMinigame);
             play.Run("wait 2");
@@ -73,7 +73,7 @@ public class WhoAmITests
     {
         using (Play play = new Play())
         {
-            play.Open("WhoAmI", 1);
+            play.Open("WhoAmI", 1, 1);
             play.Run("key escape");
             Assert.True(UnityEngine.Engine.quit);
         }
