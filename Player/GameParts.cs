@@ -37,23 +37,39 @@ public static partial class Scenes
         return tutorial;
     }
 
+    static GameObject Prefab(string name, string sprite)
+    {
+        GameObject prefab = Engine.MakePrefab(name);
+        prefab.AddComponent<SpriteRenderer>().sprite = Spr(sprite);
+        return prefab;
+    }
+
     static GameObject FingerPrefab()
     {
-        GameObject finger = Engine.MakePrefab("Finger");
-        finger.AddComponent<SpriteRenderer>().sprite = Spr("Finger_idle");
-        return finger;
+        return Prefab("Finger", "Finger_idle");
+    }
+
+    // A blinking point line that calls the game's tutorial back.
+    static TutorialBlank PointLine(GameObject go, TutorialBlank.MinigameType type)
+    {
+        if (go.GetComponent<SpriteRenderer>() == null)
+            go.AddComponent<SpriteRenderer>().sprite = Spr("PointLine");
+        TutorialBlank blank = go.AddComponent<TutorialBlank>();
+        blank.typeMinigame = type;
+        return blank;
     }
 
     // The tutorial card shows for TutorialStart's time, then tutorialStart; Tutorial_End_FadeIn
-    // leads to tutorialEnd, ReadyIn to readyIn, TimeOver to timeOver. The common popup's close calls
+    // leads to tutorialEnd, ReadyIn to readyIn, TimeOver to timeOver, the tutorial's blackboard
+    // fade-out to blackboardOut. The common popup's close calls
     // the tutorial's PopupCloseEnableButton(true) and restarts the idle timer after the idle popup,
     // popupClose after the game's own.
     static void GameFlow(GameObject tutorial, Loading_SendData.MinigameType type, TweenCallback tutorialStart,
-        TweenCallback tutorialEnd, TweenCallback readyIn, TweenCallback timeOver, UnityAction popupClose = null)
+        TweenCallback tutorialEnd, TweenCallback readyIn, TweenCallback timeOver, UnityAction popupClose = null, TweenCallback blackboardOut = null)
     {
         Tween("Tutorial_Start_FadeOut", Picture("Tutorial_Start", "Tutorial_Start"), tutorialStart);
         OnStart(tutorial.GetComponent<TutorialStart>().StartTimer);
-        Tween("Tutorial_Blackboard_FadeOut", Picture("Tutorial_Blackboard", "Tutorial_Blackboard"));
+        Tween("Tutorial_Blackboard_FadeOut", Picture("Tutorial_Blackboard", "Tutorial_Blackboard"), blackboardOut);
         Tween("Tutorial_End_FadeIn", Picture("Tutorial_End", "Tutorial_End"), tutorialEnd);
         Tween("ReadyIn", Picture("Ready", "Ready"), readyIn);
         Tween("TimeOver", Picture("TimeOver", "TimeOver"), timeOver, 1.5f);

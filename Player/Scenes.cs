@@ -16,6 +16,7 @@ public static partial class Scenes
         Engine.RegisterScene("RestTime", RestTime);
         Engine.RegisterScene("EndPage", EndPage);
         Engine.RegisterScene("WhoAmI", WhoAmI);
+        Engine.RegisterScene("HardepQuestion", HardepQuestion);
     }
 
     static void SOMII()
