@@ -67,16 +67,19 @@ public static partial class Scenes
     }
 
     // A scene's DOTweenAnimation: paused, not killed on completion, played by its id; a fade of the
-    // object's CanvasGroup that leaves it clickable when shown, then what comes next in the flow.
-    static Tweener Tween(string id, GameObject target, TweenCallback next = null, float duration = 0.5f)
+    // object's CanvasGroup that leaves it clickable when shown (unless the game sets that itself),
+    // then what comes next in the flow.
+    static Tweener Tween(string id, GameObject target, TweenCallback next = null, float duration = 0.5f, bool setsInteractable = true)
     {
         CanvasGroup group = target.GetComponent<CanvasGroup>() ?? target.AddComponent<CanvasGroup>();
         bool show = !id.Contains("FadeOut") && !id.Contains("MoveOut");
         group.alpha = show ? 0 : 1;
-        group.interactable = !show;
+        if (setsInteractable)
+            group.interactable = !show;
         return group.DOFade(show ? 1 : 0, duration).SetId(id).SetAutoKill(false).Pause().OnComplete(() =>
         {
-            group.interactable = show;
+            if (setsInteractable)
+                group.interactable = show;
             if (next != null)
                 next();
         });

@@ -17,6 +17,7 @@ public static partial class Scenes
         Engine.RegisterScene("EndPage", EndPage);
         Engine.RegisterScene("WhoAmI", WhoAmI);
         Engine.RegisterScene("HardepQuestion", HardepQuestion);
+        Engine.RegisterScene("CarpetFind", CarpetFind);
     }
 
     static void SOMII()
