@@ -117,6 +117,8 @@ public static class Player
         if (go == null)
             return name + ": none";
         string s = name + ": active " + go.activeSelf + ", position " + go.transform.position;
+        if (go.transform.localEulerAngles.z != 0)
+            s += ", rotation " + go.transform.localEulerAngles.z;
         SpriteRenderer sr = go.GetComponent<SpriteRenderer>();
         if (sr != null)
             s += ", sprite " + (sr.sprite ? sr.sprite.name : "none") + ", color alpha " + sr.color.a.ToString("0.##", CultureInfo.InvariantCulture);

@@ -18,6 +18,7 @@ public static partial class Scenes
         Engine.RegisterScene("WhoAmI", WhoAmI);
         Engine.RegisterScene("HardepQuestion", HardepQuestion);
         Engine.RegisterScene("CarpetFind", CarpetFind);
+        Engine.RegisterScene("CarpetSewing", CarpetSewing);
     }
 
     static void SOMII()

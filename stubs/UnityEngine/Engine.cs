@@ -192,6 +192,8 @@ namespace UnityEngine
             o.destroyed = true;
             if (o is GameObject go)
             {
+                foreach (Transform child in go.transform.children.ToArray())
+                    DestroyNow(child.gameObject);
                 foreach (Component c in go.components)
                     c.destroyed = true;
                 objects.Remove(go);

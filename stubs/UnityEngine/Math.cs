@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: Vector2, Vector3, Quaternion, Color and Transform.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -136,9 +137,11 @@ namespace UnityEngine
         }
     }
 
-    // No hierarchy: localPosition is the position.
+    // A parent only takes its children along when it is destroyed; localPosition is the position.
     public class Transform : Component
     {
+        internal List<Transform> children = new List<Transform>();
+        public Transform parent { get; internal set; }
         public Vector3 position;
         public Vector3 localScale = Vector3.one;
         public Quaternion localRotation = Quaternion.identity;
@@ -159,6 +162,13 @@ namespace UnityEngine
         {
             get { return localRotation.eulerAngles; }
             set { localRotation = Quaternion.Euler(value); }
+        }
+
+        public void SetParent(Transform p)
+        {
+            parent?.children.Remove(this);
+            parent = p;
+            p?.children.Add(this);
         }
 
         public void Rotate(Vector3 eulers)

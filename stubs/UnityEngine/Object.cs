@@ -102,6 +102,11 @@ namespace UnityEngine
                 Component cc = (Component)c.MemberwiseClone();
                 cc.destroyed = false;
                 cc.gameObject = copy;
+                if (cc is Transform t)
+                {
+                    t.children = new List<Transform>();
+                    t.parent = null;
+                }
                 map[c] = cc;
                 copies.Add(cc);
                 copy.components.Add(cc);
@@ -232,8 +237,16 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>()
         {
-            // no transform hierarchy: the object itself holds what its children would
-            return GetComponent<T>();
+            T own = GetComponent<T>();
+            if (own != null)
+                return own;
+            foreach (Transform child in transform.children)
+            {
+                T found = child.gameObject.GetComponentInChildren<T>();
+                if (found != null)
+                    return found;
+            }
+            return default(T);
         }
 
         public void SendMessage(string methodName)
