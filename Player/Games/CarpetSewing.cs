@@ -27,8 +27,9 @@ public static partial class Scenes
         game.objCarpetPiece = new GameObject[9];
         for (int stage = 0; stage < 9; stage++)
         {
-            game.objPuzzleBoard[stage] = Picture("PuzzleBoard_" + stage, "CarpetSewing_Board_" + stage, -3, 0.5f, 1, 5, 4);
-            game.objCarpetPiece[stage] = Obj("CarpetPiece_" + stage, 12);
+            // each board waits off the screen until it moves in with its slots
+            game.objPuzzleBoard[stage] = Picture("PuzzleBoard_" + stage, "CarpetSewing_Board_" + stage, 0, 0, 1, 5, 4);
+            game.objCarpetPiece[stage] = Obj("CarpetPiece_" + stage);
             for (int i = 0; i < carpetPieces[stage]; i++)
             {
                 string number = string.Format("{0:D2}_{1:D2}", stage, i + 1);
@@ -48,6 +49,7 @@ public static partial class Scenes
                     : (i % 3 == 2 ? CarpetSewing_Piece.AngleType.Right90 : CarpetSewing_Piece.AngleType.Basic);
                 piece.transform.SetParent(game.objCarpetPiece[stage].transform);
             }
+            game.objPuzzleBoard[stage].transform.position = new Vector3(-30 - 15 * stage, 0, 1);
         }
 
         GameObject tutorial = Tutorial();
@@ -86,7 +88,7 @@ public static partial class Scenes
         bool isTutorialOver = false;
         for (int stage = 0; stage < 9; stage++)
         {
-            Tween("BoardMoveIn_" + stage, game.objPuzzleBoard[stage], () =>
+            game.objPuzzleBoard[stage].transform.DOLocalMoveX(0, 0.5f).SetId("BoardMoveIn_" + stage).SetAutoKill(false).Pause().OnComplete(() =>
             {
                 if (!isTutorialOver)
                 {

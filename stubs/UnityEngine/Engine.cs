@@ -16,6 +16,7 @@ namespace UnityEngine
         static List<MonoBehaviour> startDue = new List<MonoBehaviour>();
         static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        static Dictionary<MethodInfo, (MethodInvoker, bool)> invokers = new Dictionary<MethodInfo, (MethodInvoker, bool)>();
         static string pendingScene;
         static bool building;
 
@@ -104,9 +105,10 @@ namespace UnityEngine
                     Awake(mb);
             foreach (MonoBehaviour mb in startDue.ToArray())
             {
-                if (Alive(mb) && mb.enabled && !awakeDue.Contains(mb))
+                if (Alive(mb) && mb.enabled && mb.isAwake)
                 {
                     startDue.Remove(mb);
+                    mb.isStarted = true;
                     Invoke(mb, "Start", null);
                 }
             }
@@ -116,7 +118,7 @@ namespace UnityEngine
                 if (!go.inScene || !go.activeSelf || go.destroyed)
                     continue;
                 foreach (Component c in go.components.ToArray())
-                    if (c is MonoBehaviour mb && mb.enabled && !c.destroyed && go.activeSelf && !startDue.Contains(mb) && !awakeDue.Contains(mb))
+                    if (c is MonoBehaviour mb && mb.enabled && !c.destroyed && go.activeSelf && mb.isStarted)
                         Invoke(mb, "Update", null);
             }
             foreach (Coroutine co in coroutines.ToArray())
@@ -167,6 +169,7 @@ namespace UnityEngine
         {
             if (!c.gameObject.inScene || !(c is MonoBehaviour mb))
                 return;
+            mb.isAwake = mb.isStarted = false;
             awakeDue.Add(mb);
             startDue.Add(mb);
             if (!building && c.gameObject.activeSelf)
@@ -175,13 +178,14 @@ namespace UnityEngine
 
         internal static void Activated(Component c)
         {
-            if (c is MonoBehaviour mb && awakeDue.Contains(mb) && !building)
+            if (c is MonoBehaviour mb && !mb.isAwake && !building && mb.gameObject.inScene)
                 Awake(mb);
         }
 
         static void Awake(MonoBehaviour mb)
         {
             awakeDue.Remove(mb);
+            mb.isAwake = true;
             Invoke(mb, "Awake", null);
         }
 
@@ -232,9 +236,11 @@ namespace UnityEngine
             if (m == null)
                 return;
             object result;
+            if (!invokers.TryGetValue(m, out (MethodInvoker invoker, bool takesValue) call))
+                invokers[m] = call = (MethodInvoker.Create(m), m.GetParameters().Length == 1);
             try
             {
-                result = m.Invoke(mb, m.GetParameters().Length == 0 ? null : new object[] { value });
+                result = call.takesValue ? call.invoker.Invoke(mb, value) : call.invoker.Invoke(mb);
             }
             catch (TargetInvocationException e)
             {

@@ -137,19 +137,19 @@ namespace UnityEngine
         }
     }
 
-    // A parent only takes its children along when it is destroyed; localPosition is the position.
+    // A child moves with its parent and is destroyed with it; its scale and rotation are its own.
     public class Transform : Component
     {
         internal List<Transform> children = new List<Transform>();
         public Transform parent { get; internal set; }
-        public Vector3 position;
+        public Vector3 localPosition;
         public Vector3 localScale = Vector3.one;
         public Quaternion localRotation = Quaternion.identity;
 
-        public Vector3 localPosition
+        public Vector3 position
         {
-            get { return position; }
-            set { position = value; }
+            get { return parent != null ? parent.position + localPosition : localPosition; }
+            set { localPosition = parent != null ? value - parent.position : value; }
         }
 
         public Quaternion rotation
@@ -166,9 +166,11 @@ namespace UnityEngine
 
         public void SetParent(Transform p)
         {
+            Vector3 world = position;
             parent?.children.Remove(this);
             parent = p;
             p?.children.Add(this);
+            position = world;
         }
 
         public void Rotate(Vector3 eulers)

@@ -9,6 +9,8 @@ namespace UnityEngine
 {
     public class Object
     {
+        static int count;
+        internal readonly int id = ++count;
         internal bool destroyed;
         string objectName;
 
@@ -100,6 +102,7 @@ namespace UnityEngine
             foreach (Component c in source.components)
             {
                 Component cc = (Component)c.MemberwiseClone();
+                typeof(Object).GetField("id", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(cc, ++count);
                 cc.destroyed = false;
                 cc.gameObject = copy;
                 if (cc is Transform t)
@@ -341,6 +344,8 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
+        internal bool isAwake, isStarted;
+
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             return Engine.StartCoroutine(this, routine, null);

@@ -95,12 +95,15 @@ namespace UnityEngine
     {
         static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
-        static IEnumerable<Collider2D> Colliders()
+        static List<Collider2D> Colliders()
         {
-            foreach (GameObject go in Engine.objects.ToArray())
-                foreach (Collider2D c in go.GetComponents<Collider2D>())
-                    if (c.Live)
-                        yield return c;
+            List<Collider2D> list = new List<Collider2D>();
+            foreach (GameObject go in Engine.objects)
+                if (go.inScene && go.activeSelf)
+                    foreach (Component c in go.components)
+                        if (c is Collider2D collider && collider.Live)
+                            list.Add(collider);
+            return list;
         }
 
         // The collider at a point, the one with the lowest z first.
@@ -134,29 +137,66 @@ namespace UnityEngine
             return box.min.x <= other.max.x && box.max.x >= other.min.x && box.min.y <= other.max.y && box.max.y >= other.min.y;
         }
 
-        // Enter, Stay and Exit for each pair of colliders on two objects, sent to both.
+        // Enter, Stay and Exit for each pair of colliders on two objects, sent to both; the pairs are
+        // found by sweeping the colliders' boxes along x.
         internal static void Step()
         {
-            List<Collider2D> all = new List<Collider2D>(Colliders());
+            List<(Collider2D c, Vector2 min, Vector2 max, bool listens)> all = new List<(Collider2D, Vector2, Vector2, bool)>();
+            foreach (Collider2D c in Colliders())
+            {
+                var box = c.Box();
+                all.Add((c, box.min, box.max, Listens(c)));
+            }
+            all.Sort((a, b) => a.min.x.CompareTo(b.min.x));
             HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < all.Count; i++)
-                for (int j = i + 1; j < all.Count; j++)
-                    if (all[i].gameObject != all[j].gameObject && Overlap(all[i], all[j]))
-                        now.Add((all[i], all[j]));
+            {
+                for (int j = i + 1; j < all.Count && all[j].min.x <= all[i].max.x; j++)
+                {
+                    Collider2D a = all[i].c, b = all[j].c;
+                    if ((all[i].listens || all[j].listens) && all[j].min.y <= all[i].max.y && all[j].max.y >= all[i].min.y
+                        && (object)a.gameObject != b.gameObject && ((a is BoxCollider2D && b is BoxCollider2D) || Overlap(a, b)))
+                        now.Add(a.id < b.id ? (a, b) : (b, a));
+                }
+            }
             foreach (var pair in now)
                 Send(pair, touching.Contains(pair) ? "OnTriggerStay2D" : "OnTriggerEnter2D");
             foreach (var pair in touching)
-                if (!now.Contains(pair))
+                if (!now.Contains(pair) && pair.Item1 && pair.Item2)
                     Send(pair, "OnTriggerExit2D");
             touching = now;
         }
 
+        static Dictionary<Type, bool> listeners = new Dictionary<Type, bool>();
+
+        // Whether a script on the collider's object has a trigger message.
+        static bool Listens(Collider2D c)
+        {
+            foreach (Component component in c.gameObject.components)
+            {
+                Type t = component.GetType();
+                if (!listeners.TryGetValue(t, out bool listens))
+                    listeners[t] = listens = component is MonoBehaviour && (Engine.FindMethod(t, "OnTriggerEnter2D") != null
+                        || Engine.FindMethod(t, "OnTriggerStay2D") != null || Engine.FindMethod(t, "OnTriggerExit2D") != null);
+                if (listens)
+                    return true;
+            }
+            return false;
+        }
+
         static void Send((Collider2D a, Collider2D b) pair, string message)
         {
-            if (pair.a.gameObject)
-                pair.a.gameObject.SendMessage(message, pair.b);
-            if (pair.b.gameObject)
-                pair.b.gameObject.SendMessage(message, pair.a);
+            Send(pair.a, message, pair.b);
+            Send(pair.b, message, pair.a);
+        }
+
+        static void Send(Collider2D to, string message, Collider2D other)
+        {
+            if (!Listens(to) || !to.gameObject)
+                return;
+            foreach (Component c in to.gameObject.components.ToArray())
+                if (c is MonoBehaviour mb && !mb.destroyed)
+                    Engine.Invoke(mb, message, other);
         }
 
         internal static void Clear()
