@@ -19,6 +19,7 @@ public static partial class Scenes
         Engine.RegisterScene("HardepQuestion", HardepQuestion);
         Engine.RegisterScene("CarpetFind", CarpetFind);
         Engine.RegisterScene("CarpetSewing", CarpetSewing);
+        Engine.RegisterScene("AvoidFireball", AvoidFireball);
     }
 
     static void SOMII()
