@@ -59,6 +59,20 @@ public static partial class Scenes
         return blank;
     }
 
+    // The tutorial's own popup, whose close goes on with the tutorial.
+    static void TutorialPopup(UnityAction close)
+    {
+        Picture("CommonPopup2", "CommonPopup2");
+        GameObject button = null;
+        button = UIButton("Button_PopupClose2", () =>
+        {
+            button.GetComponent<CanvasGroup>().alpha = 0;
+            button.GetComponent<CanvasGroup>().interactable = false;
+            close();
+        });
+        Tween("CommonPopup_FadeIn2", button);
+    }
+
     // The tutorial card shows for TutorialStart's time, then tutorialStart; Tutorial_End_FadeIn
     // leads to tutorialEnd, ReadyIn to readyIn, TimeOver to timeOver, the tutorial's blackboard
     // fade-out to blackboardOut. The common popup's close calls

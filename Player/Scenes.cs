@@ -20,6 +20,7 @@ public static partial class Scenes
         Engine.RegisterScene("CarpetFind", CarpetFind);
         Engine.RegisterScene("CarpetSewing", CarpetSewing);
         Engine.RegisterScene("AvoidFireball", AvoidFireball);
+        Engine.RegisterScene("FindAli", FindAli);
     }
 
     static void SOMII()
