@@ -21,6 +21,7 @@ public static partial class Scenes
         Engine.RegisterScene("CarpetSewing", CarpetSewing);
         Engine.RegisterScene("AvoidFireball", AvoidFireball);
         Engine.RegisterScene("FindAli", FindAli);
+        Engine.RegisterScene("Bridge", Bridge);
     }
 
     static void SOMII()
