@@ -22,6 +22,7 @@ public static partial class Scenes
         Engine.RegisterScene("AvoidFireball", AvoidFireball);
         Engine.RegisterScene("FindAli", FindAli);
         Engine.RegisterScene("Bridge", Bridge);
+        Engine.RegisterScene("OpenDoor", OpenDoor);
     }
 
     static void SOMII()
