@@ -23,6 +23,7 @@ public static partial class Scenes
         Engine.RegisterScene("FindAli", FindAli);
         Engine.RegisterScene("Bridge", Bridge);
         Engine.RegisterScene("OpenDoor", OpenDoor);
+        Engine.RegisterScene("StopEngine", StopEngine);
     }
 
     static void SOMII()
