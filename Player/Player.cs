@@ -116,7 +116,7 @@ public static class Player
         GameObject go = Engine.Find(name);
         if (go == null)
             return name + ": none";
-        string s = name + ": active " + go.activeSelf + ", position " + go.transform.position;
+        string s = name + ": active " + go.activeInHierarchy + ", position " + go.transform.position;
         if (go.transform.localEulerAngles.z != 0)
             s += ", rotation " + go.transform.localEulerAngles.z;
         SpriteRenderer sr = go.GetComponent<SpriteRenderer>();

@@ -24,6 +24,7 @@ public static partial class Scenes
         Engine.RegisterScene("Bridge", Bridge);
         Engine.RegisterScene("OpenDoor", OpenDoor);
         Engine.RegisterScene("StopEngine", StopEngine);
+        Engine.RegisterScene("LostMemory", LostMemory);
     }
 
     static void SOMII()

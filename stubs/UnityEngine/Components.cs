@@ -136,7 +136,7 @@ namespace UnityEngine
             get
             {
                 foreach (GameObject go in Engine.objects)
-                    if (go.inScene && go.activeSelf && !go.destroyed && go.tag == "MainCamera" && go.GetComponent<Camera>() != null)
+                    if (go.inScene && go.activeInHierarchy && !go.destroyed && go.tag == "MainCamera" && go.GetComponent<Camera>() != null)
                         return go.GetComponent<Camera>();
                 return null;
             }

@@ -84,7 +84,7 @@ namespace UnityEngine
             }
             SceneLoaded?.Invoke(name);
             foreach (MonoBehaviour mb in awakeDue.ToArray())
-                if (mb.gameObject.activeSelf)
+                if (mb.gameObject.activeInHierarchy)
                     Awake(mb);
         }
 
@@ -115,10 +115,10 @@ namespace UnityEngine
             Physics2D.Step();
             foreach (GameObject go in objects.ToArray())
             {
-                if (!go.inScene || !go.activeSelf || go.destroyed)
+                if (!go.inScene || !go.activeInHierarchy || go.destroyed)
                     continue;
                 foreach (Component c in go.components.ToArray())
-                    if (c is MonoBehaviour mb && mb.enabled && !c.destroyed && go.activeSelf && mb.isStarted)
+                    if (c is MonoBehaviour mb && mb.enabled && !c.destroyed && go.activeInHierarchy && mb.isStarted)
                         Invoke(mb, "Update", null);
             }
             foreach (Coroutine co in coroutines.ToArray())
@@ -162,7 +162,7 @@ namespace UnityEngine
 
         static bool Alive(Component c)
         {
-            return !c.destroyed && !c.gameObject.destroyed && c.gameObject.inScene && c.gameObject.activeSelf;
+            return !c.destroyed && !c.gameObject.destroyed && c.gameObject.inScene && c.gameObject.activeInHierarchy;
         }
 
         internal static void Created(Component c)
@@ -172,7 +172,7 @@ namespace UnityEngine
             mb.isAwake = mb.isStarted = false;
             awakeDue.Add(mb);
             startDue.Add(mb);
-            if (!building && c.gameObject.activeSelf)
+            if (!building && c.gameObject.activeInHierarchy)
                 Awake(mb);
         }
 

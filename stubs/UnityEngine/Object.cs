@@ -152,6 +152,11 @@ namespace UnityEngine
         internal bool keepOnLoad;
         internal bool inScene;
         public bool activeSelf { get; internal set; }
+
+        public bool activeInHierarchy
+        {
+            get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+        }
         public string tag = "Untagged";
         public Transform transform { get; internal set; }
 
@@ -181,7 +186,7 @@ namespace UnityEngine
         public static GameObject Find(string name)
         {
             foreach (GameObject go in Engine.objects)
-                if (go.inScene && go.activeSelf && !go.destroyed && go.name == name)
+                if (go.inScene && go.activeInHierarchy && !go.destroyed && go.name == name)
                     return go;
             return null;
         }
@@ -191,6 +196,14 @@ namespace UnityEngine
             if (activeSelf == value)
                 return;
             activeSelf = value;
+            Activated(value);
+        }
+
+        // The object and its children, as they become active or inactive in the hierarchy.
+        void Activated(bool value)
+        {
+            if (value && !activeInHierarchy)
+                return;
             if (value)
             {
                 foreach (Component c in components.ToArray())
@@ -200,6 +213,9 @@ namespace UnityEngine
             {
                 Engine.coroutines.RemoveAll(co => co.owner.gameObject == this);
             }
+            foreach (Transform child in transform.children.ToArray())
+                if (child.gameObject.activeSelf)
+                    child.gameObject.Activated(value);
         }
 
         public T AddComponent<T>() where T : Component, new()

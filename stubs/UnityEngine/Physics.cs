@@ -20,7 +20,7 @@ namespace UnityEngine
 
         internal bool Live
         {
-            get { return enabled && !destroyed && gameObject.inScene && gameObject.activeSelf && !gameObject.destroyed; }
+            get { return enabled && !destroyed && gameObject.inScene && gameObject.activeInHierarchy && !gameObject.destroyed; }
         }
 
         internal Vector2 Center
@@ -99,7 +99,7 @@ namespace UnityEngine
         {
             List<Collider2D> list = new List<Collider2D>();
             foreach (GameObject go in Engine.objects)
-                if (go.inScene && go.activeSelf)
+                if (go.inScene && go.activeInHierarchy)
                     foreach (Component c in go.components)
                         if (c is Collider2D collider && collider.Live)
                             list.Add(collider);

@@ -57,7 +57,7 @@ namespace UnityEngine.EventSystems
                 if (last)
                     return last;
                 foreach (GameObject go in Engine.objects)
-                    if (go.inScene && go.activeSelf && go.GetComponent<EventSystem>() != null)
+                    if (go.inScene && go.activeInHierarchy && go.GetComponent<EventSystem>() != null)
                         return last = go.GetComponent<EventSystem>();
                 return null;
             }
@@ -109,7 +109,7 @@ namespace UnityEngine.UI
         public bool IsInteractable()
         {
             CanvasGroup group = GetComponent<CanvasGroup>();
-            return interactable && enabled && gameObject.activeSelf && (group == null || group.interactable);
+            return interactable && enabled && gameObject.activeInHierarchy && (group == null || group.interactable);
         }
     }
 
