@@ -68,7 +68,9 @@ public static partial class Scenes
             memoryTutorial.StartTutorial();
         }, () =>
         {
-            game.objButton.GetComponent<DreamButton>().fadeOut();
+            // the tutorial's cartoons cleared away where the game goes on with them (packages 1 and 2)
+            if (GameData.Instance.GetPackage() < 3)
+                game.objButton.GetComponent<DreamButton>().fadeOut();
             game.TutorialCreateQuestion();
         }, () =>
         {

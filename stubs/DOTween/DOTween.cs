@@ -79,7 +79,14 @@ namespace DG.Tweening
                 playing = false;
                 if (autoKill)
                     killed = true;
-                onComplete?.Invoke();
+                try
+                {
+                    onComplete?.Invoke();
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                }
                 return;
             }
             apply(Evaluate(ease, elapsed / duration));

@@ -242,10 +242,10 @@ namespace UnityEngine
             {
                 result = call.takesValue ? call.invoker.Invoke(mb, value) : call.invoker.Invoke(mb);
             }
-            catch (TargetInvocationException e)
+            catch (Exception e)
             {
-                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-                throw;
+                Debug.LogException(e is TargetInvocationException ? e.InnerException : e);
+                return;
             }
             if (result is IEnumerator routine)
                 StartCoroutine(mb, routine, null);
@@ -271,7 +271,18 @@ namespace UnityEngine
             while (!co.done)
             {
                 IEnumerator top = co.stack.Peek();
-                if (!top.MoveNext())
+                bool more;
+                try
+                {
+                    more = top.MoveNext();
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                    Stop(co);
+                    return;
+                }
+                if (!more)
                 {
                     co.stack.Pop();
                     if (co.stack.Count == 0)
@@ -338,6 +349,13 @@ namespace UnityEngine
         public static void Log(object message)
         {
             Console.WriteLine(message);
+        }
+
+        // As Unity logs an exception that a script throws, and goes on.
+        public static void LogException(Exception exception)
+        {
+            Console.WriteLine(exception.GetType().Name + ": " + exception.Message);
+            Console.WriteLine(exception.StackTrace?.Split('\n')[0].Trim());
         }
     }
 
