@@ -63,14 +63,7 @@ public static partial class Scenes
     static void TutorialPopup(UnityAction close)
     {
         Picture("CommonPopup2", "CommonPopup2");
-        GameObject button = null;
-        button = UIButton("Button_PopupClose2", () =>
-        {
-            button.GetComponent<CanvasGroup>().alpha = 0;
-            button.GetComponent<CanvasGroup>().interactable = false;
-            close();
-        });
-        Tween("CommonPopup_FadeIn2", button);
+        PopupClose("Button_PopupClose2", "CommonPopup_FadeIn2", close);
     }
 
     // The tutorial card shows for TutorialStart's time, then tutorialStart; Tutorial_End_FadeIn
@@ -89,11 +82,8 @@ public static partial class Scenes
         Tween("TimeOver", Picture("TimeOver", "TimeOver"), timeOver, 1.5f);
 
         Picture("CommonPopup", "CommonPopup");
-        GameObject close = null;
-        close = UIButton("Button_PopupClose", () =>
+        PopupClose("Button_PopupClose", "CommonPopup_FadeIn", () =>
         {
-            close.GetComponent<CanvasGroup>().alpha = 0;
-            close.GetComponent<CanvasGroup>().interactable = false;
             if (tutorial.GetComponent<IdlePopupWatch>().isOpen)
             {
                 tutorial.SendMessage("PopupCloseEnableButton", true);
@@ -104,7 +94,6 @@ public static partial class Scenes
                 popupClose();
             }
         });
-        Tween("CommonPopup_FadeIn", close);
 
         Loading_SendData loading = Add<Loading_SendData>("LoadingWindow");
         loading.typeMinigame = type;

@@ -85,6 +85,19 @@ public static partial class Scenes
         });
     }
 
+    // A popup's close button, shown and made clickable by the popup's fade-in; a click hides it.
+    static void PopupClose(string name, string fadeIn, UnityAction close)
+    {
+        GameObject button = null;
+        button = UIButton(name, () =>
+        {
+            button.GetComponent<CanvasGroup>().alpha = 0;
+            button.GetComponent<CanvasGroup>().interactable = false;
+            close();
+        });
+        Tween(fadeIn, button);
+    }
+
     // What a scene's animation starts with when it opens.
     static void OnStart(TweenCallback action, float delay = 0.1f)
     {

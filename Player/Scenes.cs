@@ -72,20 +72,12 @@ public static partial class Scenes
         Tween("BlackBoard_FadeIn", Obj("BlackBoard"), title.StartGameContinue);
     }
 
-    // The common popup: its message, and its close button that the fade-in makes clickable.
-    static GameObject CommonPopup(UnityEngine.Events.UnityAction close)
+    // The common popup: its message, and its close button.
+    static void CommonPopup(UnityEngine.Events.UnityAction close)
     {
         PopupWindow_Select popup = Add<PopupWindow_Select>("PopupWindow");
         popup.textMessage = Add<Text>("PopupWindow_Text");
-        GameObject button = null;
-        button = UIButton("Button_PopupClose", () =>
-        {
-            button.GetComponent<CanvasGroup>().alpha = 0;
-            button.GetComponent<CanvasGroup>().interactable = false;
-            close();
-        });
-        Tween("CommonPopup_FadeIn", button);
-        return button;
+        PopupClose("Button_PopupClose", "CommonPopup_FadeIn", close);
     }
 
     static void Intro()
