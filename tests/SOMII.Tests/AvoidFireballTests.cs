@@ -59,4 +59,20 @@ public class AvoidFireballTests
             Assert.Equal(44, Engine.Find("AvoidButton_1").GetComponent<UnityEngine.UI.Text>().fontSize);
         }
     }
+
+    [Fact]
+    public void IdleTutorialOpensThePopupWhoseCloseGivesTheButtonBack()
+    {
+        using (Play play = new Play())
+        {
+            play.Open("AvoidFireball", 1, 5, true);
+            play.Run("wait 30");
+            Assert.Contains("interactable True", play.Show("Button_PopupClose"));
+            Assert.Contains("interactable False", play.Show("AvoidButton_3"));
+            play.Run("click Button_PopupClose");
+            Assert.Contains("interactable True", play.Show("AvoidButton_3"));
+            play.Run("wait 10.5");
+            Assert.Contains("interactable False", play.Show("AvoidButton_3"));
+        }
+    }
 }
