@@ -66,8 +66,8 @@ public static partial class Scenes
         doorTutorial.objTotalNumber.AddComponent<Canvas>();
         doorTutorial.endPage = Picture("EndPage_Tutorial", "OpenDoor_Tutorial_EndPage");
         doorTutorial.endPage.SetActive(false);
-        Picture("StartPage", "OpenDoor_Tutorial_StartPage");
-        UIButton("Button_Skip", doorTutorial.SkipTutorial);
+        GameObject startPage = Picture("StartPage", "OpenDoor_Tutorial_StartPage");
+        UIButton("Button_Skip", doorTutorial.SkipTutorial).transform.SetParent(startPage.transform);
         TutorialEye eye = Picture("TutorialEye", "OpenDoor_Eye", -2, 2.5f).AddComponent<TutorialEye>();
         Tween("OpenDoor_Bubble_FadeOut", Obj("Bubble_Out"), doorTutorial.CallbackBlank).SetDelay(1.5f);
         Tween("OpenDoor_Bubble2_FadeOut", Obj("Bubble2_Out"), doorTutorial.CallbackBlank).SetDelay(1.5f);

@@ -63,4 +63,18 @@ public class OpenDoorTests
             Assert.EndsWith("scene TestPage\n", play.Output.Replace("\r", ""));
         }
     }
+
+    [Fact]
+    public void SkipLeavesTheStartPageForTheTutorialsLastSteps()
+    {
+        using (Play play = new Play())
+        {
+            play.Open("OpenDoor", 1, 8, true);
+            play.Run("wait 12", "click Button_Skip");
+            Assert.Contains("active False", play.Show("Button_Skip"));
+            Assert.Contains("active True", play.Show("EndPage_Tutorial"));
+            play.Run("wait 50");
+            Assert.DoesNotContain("position (10.00, 0.00", play.Show("Finger"));
+        }
+    }
 }
