@@ -40,7 +40,6 @@ namespace UnityEngine
             sceneName = null;
             building = false;
             quit = false;
-            Time.time = 0;
             Time.frameCount = 0;
             Input.Clear();
             Random.InitState(0);
@@ -98,7 +97,6 @@ namespace UnityEngine
 
         public static void Frame()
         {
-            Time.time += Time.deltaTime;
             Time.frameCount++;
             foreach (MonoBehaviour mb in awakeDue.ToArray())
                 if (Alive(mb))
@@ -313,7 +311,12 @@ namespace UnityEngine
             get { return 1f / 60f; }
         }
 
-        public static float time { get; internal set; }
+        // The sum of the frames' fixed steps, counted without a float's drift.
+        public static float time
+        {
+            get { return (float)(frameCount / 60.0); }
+        }
+
         public static int frameCount { get; internal set; }
     }
 
