@@ -199,12 +199,12 @@ namespace UnityEngine
                 foreach (Component c in go.components)
                     c.destroyed = true;
                 objects.Remove(go);
-                coroutines.RemoveAll(co => co.owner.gameObject == go);
+                StopCoroutines(co => co.owner.gameObject == go);
             }
             else if (o is Component c)
             {
                 c.gameObject.components.Remove(c);
-                coroutines.RemoveAll(co => co.owner == (object)c);
+                StopCoroutines(co => co.owner == (object)c);
             }
         }
 
@@ -256,6 +256,13 @@ namespace UnityEngine
             coroutines.Add(co);
             Step(co);
             return co;
+        }
+
+        // Stops the coroutines of objects destroyed or made inactive, the rest of the frame too.
+        internal static void StopCoroutines(Predicate<Coroutine> match)
+        {
+            foreach (Coroutine co in coroutines.FindAll(match))
+                Stop(co);
         }
 
         internal static void Stop(Coroutine co)

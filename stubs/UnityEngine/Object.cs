@@ -211,7 +211,7 @@ namespace UnityEngine
             }
             else
             {
-                Engine.coroutines.RemoveAll(co => co.owner.gameObject == this);
+                Engine.StopCoroutines(co => co.owner.gameObject == this);
             }
             foreach (Transform child in transform.children.ToArray())
                 if (child.gameObject.activeSelf)
