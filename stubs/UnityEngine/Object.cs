@@ -10,7 +10,7 @@ namespace UnityEngine
     public class Object
     {
         static int count;
-        internal readonly int id = ++count;
+        internal int id = ++count;
         internal bool destroyed;
         string objectName;
 
@@ -102,7 +102,7 @@ namespace UnityEngine
             foreach (Component c in source.components)
             {
                 Component cc = (Component)c.MemberwiseClone();
-                typeof(Object).GetField("id", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(cc, ++count);
+                cc.id = ++count;
                 cc.destroyed = false;
                 cc.gameObject = copy;
                 if (cc is Transform t)
@@ -120,11 +120,21 @@ namespace UnityEngine
                 {
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
+                        // references to the original's own object and components point at the copy's;
+                        // arrays are the copy's own, as Unity serializes them
                         object v = f.GetValue(cc);
-                        if (v != null && !f.FieldType.IsValueType && map.TryGetValue(v, out object nv))
+                        if (v is Array array)
+                        {
+                            Array own = (Array)array.Clone();
+                            for (int i = 0; i < own.Length; i++)
+                                if (own.GetValue(i) is object e && !e.GetType().IsValueType && map.TryGetValue(e, out object ne))
+                                    own.SetValue(ne, i);
+                            f.SetValue(cc, own);
+                        }
+                        else if (v != null && !f.FieldType.IsValueType && map.TryGetValue(v, out object nv))
+                        {
                             f.SetValue(cc, nv);
-                        else if (v is ICloneable && f.FieldType.IsValueType == false && (v is Vector3[] || v is Color[]))
-                            f.SetValue(cc, ((ICloneable)v).Clone());
+                        }
                     }
                 }
             }
