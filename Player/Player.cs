@@ -38,6 +38,22 @@ public static class Player
         string[] w = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0)
             return;
+        try
+        {
+            Apply(w, line);
+        }
+        catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException)
+        {
+            Console.WriteLine(line.Trim() + ": " + e.Message);
+            return;
+        }
+        if (w[0] != "wait" && w[0] != "show")
+            Step();
+    }
+
+    // Sets what the command says for the next frame, or waits, or shows.
+    static void Apply(string[] w, string line)
+    {
         switch (w[0])
         {
             case "click":
@@ -62,15 +78,13 @@ public static class Player
                 break;
             case "wait":
                 Engine.Wait(Number(w[1]));
-                return;
+                break;
             case "show":
                 Console.WriteLine(Show(w[1]));
-                return;
+                break;
             default:
-                Console.WriteLine("unknown command: " + line.Trim());
-                return;
+                throw new ArgumentException("unknown command");
         }
-        Step();
     }
 
     // One frame; a scene that it loads gets its first frame too (Awake, Start) before more input.

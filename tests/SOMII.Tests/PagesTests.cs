@@ -107,7 +107,7 @@ public class PagesTests
     }
 
     [Fact]
-    public void BridgePageLightsClearedStagesAndGoesToRestTimeAfterSixthGame()
+    public void BridgePageLightsClearedStagesAndGoesToRestTimeBeforeTheSixthGame()
     {
         using (Play play = new Play())
         {
@@ -160,6 +160,32 @@ public class PagesTests
             Assert.Equal("scene TestPage", Last(play));
             play.Run("click Button_Exit");
             Assert.True(Engine.quit);
+        }
+    }
+
+    [Fact]
+    public void TestModeRunsFromThePrologueThroughEveryGameToTheEndPage()
+    {
+        using (Play play = new Play())
+        {
+            play.Run("type InputField_Code pelvitor_admin", "click Button_Confirm", "wait 1", "choose Dropdown_SchYear 2", "click Button_Ok", "wait 1",
+                "click Button_Next", "click Button_Next", "click Button_Next", "click Button_Next", "wait 8", "click Button_Next", "wait 1");
+            for (int game = 1; game <= 10; game++)
+            {
+                play.Run("wait 1", "key a", "wait 5");
+                if (game < 10)
+                    play.Run(game == 5 ? new[] { "click Button_Next", "click Button_Next" } : new[] { "click Button_Next" });
+                if (game < 10)
+                    play.Run("wait 7", "click Button_Next", "wait 1");
+            }
+            play.Run("wait 1", "click Button_Next", "click Button_Next", "click Button_Next", "click Button_Next", "click Button_Next", "click Button_Next", "wait 1");
+            string scenes = string.Join(" ", System.Array.FindAll(play.Output.Replace("\r", "").Split('\n'), l => l.StartsWith("scene ")));
+            Assert.Equal("scene SOMII scene Title scene Intro scene Title_Mini scene Intro scene WhoAmI scene BridgePage " +
+                "scene Title_Mini scene Intro scene HardepQuestion scene BridgePage scene Title_Mini scene Intro scene CarpetFind scene BridgePage " +
+                "scene Title_Mini scene Intro scene CarpetSewing scene BridgePage scene Title_Mini scene Intro scene AvoidFireball scene BridgePage " +
+                "scene RestTime scene Title_Mini scene Intro scene FindAli scene BridgePage scene Title_Mini scene Intro scene Bridge scene BridgePage " +
+                "scene Title_Mini scene Intro scene OpenDoor scene BridgePage scene Title_Mini scene Intro scene StopEngine scene BridgePage " +
+                "scene Title_Mini scene Intro scene LostMemory scene Intro scene EndPage", scenes);
         }
     }
 }
