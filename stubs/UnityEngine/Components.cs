@@ -33,10 +33,6 @@ namespace UnityEngine
     public struct Bounds
     {
         public Vector3 center, size;
-
-        public Vector3 extents { get { return size * 0.5f; } }
-        public Vector3 min { get { return center - extents; } }
-        public Vector3 max { get { return center + extents; } }
     }
 
     public class Renderer : Component
@@ -83,7 +79,6 @@ namespace UnityEngine
     {
         public float alpha = 1;
         public bool interactable = true;
-        public bool blocksRaycasts = true;
     }
 
     public class AudioClip : Object
@@ -98,15 +93,8 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool isPlaying;
-        public bool loop;
-        public float volume = 1;
 
         public void Play()
-        {
-            isPlaying = true;
-        }
-
-        public void PlayOneShot(AudioClip clip)
         {
             isPlaying = true;
         }

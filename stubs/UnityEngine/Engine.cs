@@ -21,7 +21,6 @@ namespace UnityEngine
         static bool building;
 
         public static bool quit;
-        public static string sceneName;
         public static event Action<string> SceneLoaded;
 
         // Starts the world afresh: no objects, no scenes, time at zero.
@@ -37,7 +36,6 @@ namespace UnityEngine
             scenes.Clear();
             SceneLoaded = null;
             pendingScene = null;
-            sceneName = null;
             building = false;
             quit = false;
             Time.frameCount = 0;
@@ -71,7 +69,6 @@ namespace UnityEngine
             foreach (GameObject go in objects.ToArray())
                 if (go.inScene && !go.keepOnLoad)
                     DestroyNow(go);
-            sceneName = name;
             building = true;
             try
             {
@@ -339,13 +336,11 @@ namespace UnityEngine
     {
         public static int width { get; private set; } = 1024;
         public static int height { get; private set; } = 768;
-        public static bool fullScreen { get; private set; }
 
         public static void SetResolution(int width, int height, bool fullscreen)
         {
             Screen.width = width;
             Screen.height = height;
-            fullScreen = fullscreen;
         }
     }
 

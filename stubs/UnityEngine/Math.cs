@@ -152,12 +152,6 @@ namespace UnityEngine
             set { localPosition = parent != null ? value - parent.position : value; }
         }
 
-        public Quaternion rotation
-        {
-            get { return localRotation; }
-            set { localRotation = value; }
-        }
-
         public Vector3 localEulerAngles
         {
             get { return localRotation.eulerAngles; }

@@ -107,11 +107,6 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Image : Graphic
-    {
-        public Sprite sprite;
-    }
-
     public class Selectable : Behaviour
     {
         public bool interactable = true;
