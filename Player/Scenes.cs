@@ -101,7 +101,12 @@ public static partial class Scenes
         home.GetComponent<Button>().onClick.AddListener(main.GotoHome);
         Tween("IntroHomeButton_FadeIn", home);
         Tween("BlackBoard_FadeIn", Obj("BlackBoard"), main.LoadMinigame);
-        OnStart(main.InitTypeIntro);
+        // the first page fades in as the scene opens
+        OnStart(() =>
+        {
+            main.InitTypeIntro();
+            DG.Tweening.DOTween.Play("IntroCartoon_FadeIn");
+        });
     }
 
     static void TitleMini()
