@@ -68,9 +68,9 @@ public static partial class Scenes
 
     // The tutorial card shows for TutorialStart's time, then tutorialStart; Tutorial_End_FadeIn
     // leads to tutorialEnd, ReadyIn to readyIn, TimeOver to timeOver, the tutorial's blackboard
-    // fade-out to blackboardOut. The common popup's close calls
-    // the tutorial's PopupCloseEnableButton(true) and restarts the idle timer after the idle popup,
-    // popupClose after the game's own.
+    // fade-out to blackboardOut. The common popup's close calls the tutorial's
+    // PopupCloseEnableButton(true) and restarts the idle timer after the idle popup, and
+    // popupClose after the game's own time-over popup.
     static void GameFlow(GameObject tutorial, Loading_SendData.MinigameType type, TweenCallback tutorialStart,
         TweenCallback tutorialEnd, TweenCallback readyIn, TweenCallback timeOver, UnityAction popupClose = null, TweenCallback blackboardOut = null)
     {
