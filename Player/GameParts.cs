@@ -8,10 +8,11 @@ using UnityEngine.UI;
 public static partial class Scenes
 {
     // Sees the TutorialTimer's PopupCloseEnableButton(false), so that the popup's close knows the
-    // idle popup from the game's own time-over popup.
-    class IdlePopupWatch : MonoBehaviour
+    // idle popup from the game's own time-over popup; and whether the tutorial has ended.
+    class TutorialWatch : MonoBehaviour
     {
         public bool isOpen;
+        public bool isTutorialOver;
 
         void PopupCloseEnableButton(bool isEnable)
         {
@@ -33,7 +34,7 @@ public static partial class Scenes
         GameObject tutorial = Obj("Tutorial");
         tutorial.AddComponent<TutorialTimer>();
         tutorial.AddComponent<TutorialStart>();
-        tutorial.AddComponent<IdlePopupWatch>();
+        tutorial.AddComponent<TutorialWatch>();
         return tutorial;
     }
 
@@ -59,6 +60,18 @@ public static partial class Scenes
         return blank;
     }
 
+    // What a stage's fade-in leads to: the tutorial's next step while it runs, the play after it.
+    static TweenCallback AfterFadeIn(GameObject tutorial, TweenCallback tutorialStep, TweenCallback play)
+    {
+        return () =>
+        {
+            if (tutorial.GetComponent<TutorialWatch>().isTutorialOver)
+                play();
+            else if (tutorialStep != null)
+                tutorialStep();
+        };
+    }
+
     // The tutorial's own popup, whose close goes on with the tutorial.
     static void TutorialPopup(UnityAction close)
     {
@@ -77,14 +90,18 @@ public static partial class Scenes
         Tween("Tutorial_Start_FadeOut", Picture("Tutorial_Start", "Tutorial_Start"), tutorialStart);
         OnStart(tutorial.GetComponent<TutorialStart>().StartTimer);
         Tween("Tutorial_Blackboard_FadeOut", Picture("Tutorial_Blackboard", "Tutorial_Blackboard"), blackboardOut);
-        Tween("Tutorial_End_FadeIn", Picture("Tutorial_End", "Tutorial_End"), tutorialEnd);
+        Tween("Tutorial_End_FadeIn", Picture("Tutorial_End", "Tutorial_End"), () =>
+        {
+            tutorial.GetComponent<TutorialWatch>().isTutorialOver = true;
+            tutorialEnd();
+        });
         Tween("ReadyIn", Picture("Ready", "Ready"), readyIn);
         Tween("TimeOver", Picture("TimeOver", "TimeOver"), timeOver, 1.5f);
 
         Picture("CommonPopup", "CommonPopup");
         PopupClose("Button_PopupClose", "CommonPopup_FadeIn", () =>
         {
-            if (tutorial.GetComponent<IdlePopupWatch>().isOpen)
+            if (tutorial.GetComponent<TutorialWatch>().isOpen)
             {
                 tutorial.SendMessage("PopupCloseEnableButton", true);
                 tutorial.GetComponent<TutorialTimer>().StartTimer();

@@ -49,18 +49,12 @@ public static partial class Scenes
         avoidTutorial.objButtons = game.objButton;
         avoidTutorial.prefabFinger = FingerPrefab();
 
-        bool isTutorialOver = false;
         Tween("AVoidFadeIn", Obj("AvoidQuestion"));
-        Tween("AVoidQuestionBoxFadeIn", Obj("AvoidQuestionBox"), () =>
+        Tween("AVoidQuestionBoxFadeIn", Obj("AvoidQuestionBox"), AfterFadeIn(tutorial, avoidTutorial.StartTutorial, () =>
         {
-            if (!isTutorialOver)
-            {
-                avoidTutorial.StartTutorial();
-                return;
-            }
             game.ButtonEnable();
             timer.StartTimer();
-        });
+        }));
         Tween("AvoidButtonFadeOut", Obj("AvoidButtons"));
         // longer than the fireballs' fall, which the next stage puts back
         Tween("AVoidFadeOut", Obj("AvoidQuestion_Out"), game.nextStage, 1.5f);
@@ -70,7 +64,6 @@ public static partial class Scenes
             game.StartStage();
         }, () =>
         {
-            isTutorialOver = true;
             avoidTutorial.ReturnButtonOrder();
             game.StartTutorialEnd_ReadyIn();
         }, game.StartStage, game.startFirball, null, avoidTutorial.CallbackBlank);

@@ -54,14 +54,9 @@ public static partial class Scenes
         Tween("Bridge_TutorialBubble4_FadeIn", Obj("Bubble4_In"));
         TutorialPopup(bridgeTutorial.CallbackBlank);
 
-        bool isTutorialOver = false;
         foreach (string map in new[] { "6x", "8x" })
         {
-            Tween("BridgeMap" + map + "FadeIn", Obj("BridgeMap" + map), () =>
-            {
-                if (isTutorialOver)
-                    timer.StartTimer();
-            });
+            Tween("BridgeMap" + map + "FadeIn", Obj("BridgeMap" + map), AfterFadeIn(tutorial, null, timer.StartTimer));
             Tween("BridgeMap" + map + "FadeOut", Obj("BridgeMap" + map + "_Out"), game.nextStage);
         }
         Tween("BridgeHurdleFadeIn", Obj("BridgeHurdles"));
@@ -73,10 +68,6 @@ public static partial class Scenes
             game.StartStage();
             bridgeTutorial.SetTutorial();
             bridgeTutorial.StartTutorial();
-        }, () =>
-        {
-            isTutorialOver = true;
-            game.StartTutorialEndReadyIn();
-        }, game.StartStage, game.ObjectFadeOut, null, bridgeTutorial.CallbackBlank);
+        }, game.StartTutorialEndReadyIn, game.StartStage, game.ObjectFadeOut, null, bridgeTutorial.CallbackBlank);
     }
 }

@@ -85,29 +85,20 @@ public static partial class Scenes
             Tween("Carpet_Bubble" + bubble + "_FadeIn", Obj("Bubble" + bubble + "_In"));
         Tween("Carpet_Background_FadeIn", Picture("Carpet_Background", "CarpetSewing_Background"));
 
-        bool isTutorialOver = false;
         for (int stage = 0; stage < 9; stage++)
         {
-            game.objPuzzleBoard[stage].transform.DOLocalMoveX(0, 0.5f).SetId("BoardMoveIn_" + stage).SetAutoKill(false).Pause().OnComplete(() =>
-            {
-                if (!isTutorialOver)
+            game.objPuzzleBoard[stage].transform.DOLocalMoveX(0, 0.5f).SetId("BoardMoveIn_" + stage).SetAutoKill(false).Pause()
+                .OnComplete(AfterFadeIn(tutorial, sewingTutorial.StartTutorial, () =>
                 {
-                    sewingTutorial.StartTutorial();
-                    return;
-                }
-                game.EnablePuzzleMove();
-                timer.StartTimer();
-            });
+                    game.EnablePuzzleMove();
+                    timer.StartTimer();
+                }));
         }
         Tween("GoodFadeIn", Picture("Good", "Good"), game.FadeOutPuzzle);
         GameFlow(tutorial, Loading_SendData.MinigameType.CarpetSewing, () =>
         {
             sewingTutorial.SetTutorial();
             game.FadeInPuzzle();
-        }, () =>
-        {
-            isTutorialOver = true;
-            game.nextStage();
-        }, game.FadeInPuzzle, game.FadeOutPuzzle);
+        }, game.nextStage, game.FadeInPuzzle, game.FadeOutPuzzle);
     }
 }

@@ -46,26 +46,16 @@ public static partial class Scenes
         hardepTutorial.prefabTutorial_X = Prefab("Tutorial_X", "Tutorial_X");
         hardepTutorial.prefabFinger = FingerPrefab();
 
-        bool isTutorialOver = false;
-        Tween("HardepFadeIn", Obj("Hardep_Questions"), () =>
+        Tween("HardepFadeIn", Obj("Hardep_Questions"), AfterFadeIn(tutorial, hardepTutorial.StartTutorial, () =>
         {
-            if (!isTutorialOver)
-            {
-                hardepTutorial.StartTutorial();
-                return;
-            }
             game.SetEnableButtons(true);
             timer.StartTimer();
-        });
+        }));
         Tween("HardepFadeOut", Obj("Hardep_Answers"), game.nextStage);
         Tween("HardepImageButtonFadeIn", Obj("Hardep_ImageButtons"));
         Tween("HardepTextFadeIn", Obj("Hardep_Texts"));
         Tween("HardepTextButtonFadeIn", Obj("Hardep_TextButtons"));
         Tween("Hardep_Tutorial_OX_FadeOut", Obj("Hardep_Tutorial_OX"), hardepTutorial.ReturnButtonOrder);
-        GameFlow(tutorial, Loading_SendData.MinigameType.HardepQuestion, game.StartStage, () =>
-        {
-            isTutorialOver = true;
-            game.StartTutorialEnd_ReadyIn();
-        }, game.StartStage, game.nextStage, null, hardepTutorial.CallbackBlank);
+        GameFlow(tutorial, Loading_SendData.MinigameType.HardepQuestion, game.StartStage, game.StartTutorialEnd_ReadyIn, game.StartStage, game.nextStage, null, hardepTutorial.CallbackBlank);
     }
 }

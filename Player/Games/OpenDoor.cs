@@ -72,25 +72,18 @@ public static partial class Scenes
         Tween("OpenDoor_Bubble_FadeOut", Obj("Bubble_Out"), doorTutorial.CallbackBlank).SetDelay(1.5f);
         Tween("OpenDoor_Bubble2_FadeOut", Obj("Bubble2_Out"), doorTutorial.CallbackBlank).SetDelay(1.5f);
 
-        bool isTutorialOver = false;
-        Tween("OpenDoorFadeIn", Obj("OpenDoor_Door"), () =>
+        Tween("OpenDoorFadeIn", Obj("OpenDoor_Door"), AfterFadeIn(tutorial, () =>
         {
-            if (!isTutorialOver)
-            {
-                doorTutorial.SetTutorial();
-                doorTutorial.StartTutorial();
-                eye.StartMoveEye(0.01f, 0.14f);
-                return;
-            }
+            doorTutorial.SetTutorial();
+            doorTutorial.StartTutorial();
+            eye.StartMoveEye(0.01f, 0.14f);
+        }, () =>
+        {
             game.SetEnableButtons();
             timer.StartTimer();
-        });
+        }));
         Tween("GoodFadeIn", Picture("Good", "Good"), game.nextStage);
         Tween("Retry_FadeIn", Picture("Retry", "OpenDoor_Retry"), game.InitNumberButtons);
-        GameFlow(tutorial, Loading_SendData.MinigameType.OpenDoor, game.StartStage, () =>
-        {
-            isTutorialOver = true;
-            game.TutorialStartReadyIn();
-        }, game.StartStage, game.nextStage, null, doorTutorial.CallbackBlank);
+        GameFlow(tutorial, Loading_SendData.MinigameType.OpenDoor, game.StartStage, game.TutorialStartReadyIn, game.StartStage, game.nextStage, null, doorTutorial.CallbackBlank);
     }
 }
