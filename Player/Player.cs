@@ -138,7 +138,7 @@ public static class Player
             s += ", sprite " + (sr.sprite ? sr.sprite.name : "none") + ", color alpha " + sr.color.a.ToString("0.##", CultureInfo.InvariantCulture);
         Text text = go.GetComponent<Text>();
         if (text != null)
-            s += ", text \"" + text.text + "\"";
+            s += ", text \"" + text.text + "\", color alpha " + text.color.a.ToString("0.##", CultureInfo.InvariantCulture);
         InputField field = go.GetComponent<InputField>();
         if (field != null)
             s += ", text \"" + field.text + "\"";

@@ -1,4 +1,5 @@
 // The Player's "HardepQuestion" scene: game 2.
+using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -16,7 +17,11 @@ public static partial class Scenes
             game.objQuestionBoard[i].AddComponent<HardepQuestionBoard>().sprBoard = Sprs("Hardep_Board_" + (i + 1), 4, 3, 3);
         }
         for (int i = 0; i < 3; i++)
+        {
             game.objQuestionText[i] = Add<Text>("QuestionText_" + (i + 1), i * 2 - 2, 1.5f);
+            game.objQuestionText[i].DOFade(0, 0.5f).From().SetId("HardepTextFadeIn").SetAutoKill(false).Pause();
+        }
+        GameObject textButtons = Obj("Hardep_TextButtons");
         game.objImageButton = new GameObject[5];
         game.objTextButton = new GameObject[5];
         for (int i = 0; i < 5; i++)
@@ -32,6 +37,7 @@ public static partial class Scenes
             game.objImageButton[i] = picture.gameObject;
             game.objTextButton[i] = UIButton("TextButton_" + number, () => game.checkCorrect(number));
             game.objTextButton[i].AddComponent<HardepTextButton>();
+            game.objTextButton[i].transform.SetParent(textButtons.transform);
         }
 
         GameObject tutorial = Tutorial();
@@ -53,8 +59,7 @@ public static partial class Scenes
         }));
         Tween("HardepFadeOut", Obj("Hardep_Answers"), game.nextStage);
         Tween("HardepImageButtonFadeIn", Obj("Hardep_ImageButtons"));
-        Tween("HardepTextFadeIn", Obj("Hardep_Texts"));
-        Tween("HardepTextButtonFadeIn", Obj("Hardep_TextButtons"));
+        Tween("HardepTextButtonFadeIn", textButtons);
         Tween("Hardep_Tutorial_OX_FadeOut", Obj("Hardep_Tutorial_OX"), hardepTutorial.ReturnButtonOrder);
         GameFlow(tutorial, Loading_SendData.MinigameType.HardepQuestion, game.StartStage, game.StartTutorialEnd_ReadyIn, game.StartStage, game.nextStage, null, hardepTutorial.CallbackBlank);
     }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: UnityEngine.UI, UnityEngine.EventSystems and UnityEngine.Events.
-// A click reaches a control only while its object is active and it and its CanvasGroup are interactable.
+// A click reaches a control only while its object is active and it and the CanvasGroups on it and above it are interactable.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -121,8 +121,15 @@ namespace UnityEngine.UI
         // Whether a click would reach it now.
         public bool IsInteractable()
         {
-            CanvasGroup group = GetComponent<CanvasGroup>();
-            return interactable && enabled && gameObject.activeInHierarchy && (group == null || group.interactable);
+            if (!interactable || !enabled || !gameObject.activeInHierarchy)
+                return false;
+            for (Transform t = transform; t != null; t = t.parent)
+            {
+                CanvasGroup group = t.GetComponent<CanvasGroup>();
+                if (group != null && !group.interactable)
+                    return false;
+            }
+            return true;
         }
     }
 
