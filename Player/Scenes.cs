@@ -157,6 +157,9 @@ public static partial class Scenes
             number.sprOnNumber = Sprs("StageNumber_on", 10);
             number.number = i + 1;
             stage.stageNumber[i] = number;
+            stage.objStage[i].transform.SetParent(stage.transform);
+            slot.objBridge.transform.SetParent(stage.objStage[i].transform);
+            number.transform.SetParent(stage.objStage[i].transform);
         }
         page.objBridgeCartoon_Cut = new[] { BridgeCartoon("BridgeCartoon_2Cut", 2, 6), BridgeCartoon("BridgeCartoon_3Cut", 3, 2) };
         Tween("BridgePage_2Cut_FadeIn", page.objBridgeCartoon_Cut[0]);

@@ -134,6 +134,9 @@ public class PagesTests
         {
             play.Open("BridgePage", 1, 7, false, false);
             Assert.Contains("active False", play.Show("Stage_7"));
+            Assert.Contains("active False", play.Show("StageNumber_7"));
+            Assert.Contains("position (2.00, 1.00", play.Show("StageNumber_8"));
+            Assert.Contains("position (-4.00, 0.00", play.Show("Stage_1"));
             play.Run("wait 2", "click Button_Next", "wait 0.1");
             Assert.Equal(8, GameData.Instance.currentMinigame);
             Assert.Contains("sprite Title_Mini_7,", play.Show("Title_Mini"));
