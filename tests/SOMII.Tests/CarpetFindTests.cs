@@ -56,4 +56,20 @@ public class CarpetFindTests
                 "\\{\"No\":3,\"isCorrect\":1,[^}]*\"selectNumber\":2,[^}]*\\}\\]\\}$", play.Records);
         }
     }
+
+    [Fact]
+    public void LeverClickedWhileTheTimedOutOrderReplaysIsRefused()
+    {
+        using (Play play = new Play())
+        {
+            play.Open("CarpetFind", 1, 3, true);
+            Tutorial(play);
+            play.Run("click CarpetFind_Button_1_3", "wait 1", "click Button_Ok", "wait 4", "wait 119");
+            Assert.Contains("sprite CarpetFind_Lamp_4,", play.Show("DoorLamp_1"));
+            play.Run("click CarpetFind_Button_2_2", "click CarpetFind_Button_2_3", "wait 0.5");
+            Assert.Contains("sprite CarpetFind_Lamp_1,", play.Show("DoorLamp_2"));
+            play.Run("wait 1", "click CarpetFind_Button_2_1", "wait 4");
+            Assert.DoesNotContain("Exception", play.Output);
+        }
+    }
 }

@@ -653,7 +653,7 @@ public class CarpetFind : MonoBehaviour
 
     public void clickButton_2(int button)
     {
-        if (isEnable == false && index_select >= currentSelect2.Length)
+        if (isEnable == false || index_select >= currentSelect2.Length)
         {
             return;
         }
