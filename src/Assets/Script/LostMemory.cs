@@ -72,7 +72,7 @@ public class LostMemory : MonoBehaviour
         string jsonString = JsonUtility.ToJson(recordList);
         Debug.Log(jsonString);
         NetworkHttp.Instance.SetPostJsonData(jsonString);
-        NetworkHttp.Instance.PostGameResult(10);
+        NetworkHttp.Instance.PostGameResult((int)Loading_SendData.MinigameType.LostMemory);
     }
 
     public int GetStage()

@@ -91,7 +91,7 @@ public class CarpetFind : MonoBehaviour
         Debug.Log(jsonData);
 
         NetworkHttp.Instance.SetPostJsonData(jsonData);
-        NetworkHttp.Instance.PostGameResult(3);
+        NetworkHttp.Instance.PostGameResult((int)Loading_SendData.MinigameType.CarpetFind);
     }
 	
 	// Update is called once per frame

@@ -62,7 +62,7 @@ public class FindAli : MonoBehaviour {
         string val = JsonUtility.ToJson(recordList);
         Debug.Log(val);
         NetworkHttp.Instance.SetPostJsonData(val);
-        NetworkHttp.Instance.PostGameResult(6);
+        NetworkHttp.Instance.PostGameResult((int)Loading_SendData.MinigameType.FindAli);
     }
 
     public int getStage() {

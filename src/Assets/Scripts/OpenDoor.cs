@@ -127,7 +127,7 @@ public class OpenDoor : MonoBehaviour
         string json = JsonUtility.ToJson(recordList);
         Debug.Log(json);
         NetworkHttp.Instance.SetPostJsonData(json);
-        NetworkHttp.Instance.PostGameResult(8);
+        NetworkHttp.Instance.PostGameResult((int)Loading_SendData.MinigameType.OpenDoor);
     }
 
     public int GetStage()

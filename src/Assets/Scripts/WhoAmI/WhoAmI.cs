@@ -72,7 +72,7 @@ public class WhoAmI : MonoBehaviour {
         Debug.Log(strJsonData);
         NetworkHttp.Instance.SetPostJsonData(strJsonData);        
         
-        NetworkHttp.Instance.PostGameResult(1);   // send
+        NetworkHttp.Instance.PostGameResult((int)Loading_SendData.MinigameType.WhoAmI);   // send
     }
     void Update()
     {

@@ -67,7 +67,7 @@ public class CarpetSewing : MonoBehaviour
         Debug.Log(strJson);
 
         NetworkHttp.Instance.SetPostJsonData(strJson);
-        NetworkHttp.Instance.PostGameResult(4);
+        NetworkHttp.Instance.PostGameResult((int)Loading_SendData.MinigameType.CarpetSewing);
     }
 
     public int GetStage()
