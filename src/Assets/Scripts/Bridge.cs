@@ -127,7 +127,7 @@ public class Bridge : MonoBehaviour {
         }
 
         bridgeBlock.GetComponent<SpriteRenderer>().DOPlay();
-        currectBlock = Instantiate(bridgeBlock) as GameObject;
+        currectBlock = Instantiate(bridgeBlock);
         currectBlock.GetComponent<BridgeBlock>().SetSprBlock();
     }
 
@@ -136,7 +136,7 @@ public class Bridge : MonoBehaviour {
         bridgeBlock.GetComponent<BridgeBlock>().SetTypeBlock(nextTypeBlock);
         bridgeBlock.GetComponent<SpriteRenderer>().DOPlay();
 
-        currectBlock = Instantiate(bridgeBlock) as GameObject;
+        currectBlock = Instantiate(bridgeBlock);
         currectBlock.GetComponent<BridgeBlock>().SetSprBlock();
 
         for (int i = 0; i < 3; i++) {
@@ -197,7 +197,7 @@ public class Bridge : MonoBehaviour {
                 // hurdle set
                 for (int i = 0; i < 10; i++) {
                     if (mapHurdle[stage, i, 0] == x && mapHurdle[stage, i, 1] == y) { // hurdle
-                        bridgeSlot.GetComponent<BridgeSlot>().objHurdle = Instantiate(bridgeHurdle, new Vector3(offset_x + x * sizeSlot.x, offset_y - y * sizeSlot.y, 10), Quaternion.identity) as GameObject;
+                        bridgeSlot.GetComponent<BridgeSlot>().objHurdle = Instantiate(bridgeHurdle, new Vector3(offset_x + x * sizeSlot.x, offset_y - y * sizeSlot.y, 10), Quaternion.identity);
                         bridgeSlot.GetComponent<BridgeSlot>().isHurdle = true;
                         break;
                     }
@@ -217,7 +217,7 @@ public class Bridge : MonoBehaviour {
                     }
                 }
 
-                bridgeMapSlots[x, y] = Instantiate(bridgeSlot, new Vector3(offset_x + x * sizeSlot.x, offset_y - y * sizeSlot.y, 10), Quaternion.identity) as GameObject;
+                bridgeMapSlots[x, y] = Instantiate(bridgeSlot, new Vector3(offset_x + x * sizeSlot.x, offset_y - y * sizeSlot.y, 10), Quaternion.identity);
             }
         }
 

@@ -101,11 +101,11 @@ public class CarpetFind : MonoBehaviour
         {
             if (stage == 0)
             {
-                EventSystem.current.GetComponent<EventSystem>().SetSelectedGameObject(objCarpetFindButton_0[currentSelect - 1]);
+                EventSystem.current.SetSelectedGameObject(objCarpetFindButton_0[currentSelect - 1]);
             }
             else if (stage == 1)
             {
-                EventSystem.current.GetComponent<EventSystem>().SetSelectedGameObject(objCarpetFindButton_1[currentSelect - 1]);
+                EventSystem.current.SetSelectedGameObject(objCarpetFindButton_1[currentSelect - 1]);
             }
             else if (stage == 2)
             {
@@ -113,11 +113,11 @@ public class CarpetFind : MonoBehaviour
             }
             else if (stage == 3)
             {
-                EventSystem.current.GetComponent<EventSystem>().SetSelectedGameObject(objCarpetFindButton_3[currentSelect - 1]);
+                EventSystem.current.SetSelectedGameObject(objCarpetFindButton_3[currentSelect - 1]);
             }
             else if (stage == 4)
             {
-                EventSystem.current.GetComponent<EventSystem>().SetSelectedGameObject(objCarpetFindButton_4[currentSelect - 1]);
+                EventSystem.current.SetSelectedGameObject(objCarpetFindButton_4[currentSelect - 1]);
             }
         }
 
@@ -646,7 +646,7 @@ public class CarpetFind : MonoBehaviour
             }
         }
 
-        EventSystem.current.GetComponent<EventSystem>().SetSelectedGameObject(objCarpetFindButton_0[0]);
+        EventSystem.current.SetSelectedGameObject(objCarpetFindButton_0[0]);
 
         currentSelect = button;
     }
@@ -697,7 +697,7 @@ public class CarpetFind : MonoBehaviour
             DOTween.Restart("CarpetFind_ButtonOk_FadeIn");
         }
 
-        EventSystem.current.GetComponent<EventSystem>().SetSelectedGameObject(objCarpetFindButton_0[0]);
+        EventSystem.current.SetSelectedGameObject(objCarpetFindButton_0[0]);
 
         currentSelect = button;
     }
