@@ -363,7 +363,8 @@ public class AvoidFireball : MonoBehaviour
         temp.elapsedTime = (int)maxTimerTime;
         temp.selectNumber = 0;
 
-        recordList.recordResult.Add(temp);
+        if(stage > 0)
+            recordList.recordResult.Add(temp);
 
     }
     // 4개의 버튼 중 하나가 선택되었음을 전달하는 함수

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Globalization;
+using UnityEngine;
 using Xunit;
 
 public class LostMemoryTests
@@ -100,6 +101,11 @@ public class LostMemoryTests
             Assert.Contains("active False", play.Show("Slot_T1_1"));
             Assert.Contains("active True, position (-4.17, -2.60", play.Show("Slot_T2_1"));
             Assert.Contains("position (1.30, -0.48, 10.00), sprite Cartoon_T2_1_0", play.Show("Cartoon_T2_1"));
+            // a piece from its place on a taken slot sends the other back to its place as it lay there
+            play.Run(Drag(1.3f, -0.48f, -4.17f, -2.6f));
+            play.Run(Drag(1.19f, 1.28f, -4.17f, -2.6f));
+            Assert.Contains("position (1.30, -0.48", play.Show("Cartoon_T2_1"));
+            Assert.Equal(2, Engine.Find("Cartoon_T2_1").GetComponent<SpriteRenderer>().sortingOrder);
         }
     }
 }

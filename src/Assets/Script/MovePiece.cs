@@ -118,6 +118,8 @@ public class MovePiece : MonoBehaviour
                     {
                         GameObject backCartoon = GameObject.Find(GetCartoonStrName(backSetPiece));
                         backCartoon.transform.position = backCartoon.GetComponent<MovePiece>().basePosition;
+                        backCartoon.transform.localScale = backCartoon.GetComponent<MovePiece>().baseScale;
+                        backCartoon.GetComponent<SpriteRenderer>().sortingOrder = 2;
                         backCartoon.GetComponent<MovePiece>().slotIndex = 0;
                     }
 
