@@ -117,10 +117,7 @@ public class MovePiece : MonoBehaviour
                     if (backSetPiece > 0)
                     {
                         GameObject backCartoon = GameObject.Find(GetCartoonStrName(backSetPiece));
-                        backCartoon.transform.position = backCartoon.GetComponent<MovePiece>().basePosition;
-                        backCartoon.transform.localScale = backCartoon.GetComponent<MovePiece>().baseScale;
-                        backCartoon.GetComponent<SpriteRenderer>().sortingOrder = 2;
-                        backCartoon.GetComponent<MovePiece>().slotIndex = 0;
+                        backCartoon.GetComponent<MovePiece>().InitSlot();
                     }
 
                     transform.position = slot.transform.position;
